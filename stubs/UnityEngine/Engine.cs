@@ -16,7 +16,6 @@ namespace UnityEngine
 		public static void Frame()
 		{
 			Input.Advance();
-			Time.deltaTime = 1f / 60f;
 			StartNew();
 			foreach (MonoBehaviour b in Behaviours())
 				if (b.gameObject.activeInHierarchy) Call(b, "Update");
@@ -124,6 +123,7 @@ namespace UnityEngine
 
 	public static class Time
 	{
+		// Every frame is 1/60 s.
 		public static float deltaTime = 1f / 60f;
 	}
 
