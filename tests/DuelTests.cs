@@ -256,7 +256,8 @@ public class DuelTests {
 	[Fact]
 	public void KeysLoadTheFileOverTheDefaultsSaveAndReadInput() {
 		Application.LoadLevel("Credits");
-		File.WriteAllText("keys.ini", "fire F2\nextra Slash\n");
+		// A value that names no KeyCode is skipped, and the rest still loads.
+		File.WriteAllText("keys.ini", "fire F2\nmoveleft Nope\nextra Slash\n");
 		Assert.Equal(KeyCode.F2, Keys.GetKeyCode("fire"));
 		Assert.Equal(KeyCode.Slash, Keys.GetKeyCode("extra"));
 		Assert.Contains("moveleft A", File.ReadAllText("keys.ini"));
@@ -277,13 +278,11 @@ public class DuelTests {
 		Frames(1);
 		Assert.Equal(1f, Keys.Horizontal());
 		Frames(1);
-		// A line without a space is skipped; a blank line ends loading; an unknown name throws.
+		// A line without a space is skipped; a blank line ends loading.
 		File.WriteAllText("keys.ini", "moveleft Z\nnospace\n\nmoveright Z\n");
 		Keys.Load();
 		Assert.Equal(KeyCode.Z, Keys.GetKeyCode("moveleft"));
 		Assert.Equal(KeyCode.D, Keys.GetKeyCode("moveright"));
-		File.WriteAllText("keys.ini", "moveleft Nope\n");
-		Assert.Throws<ArgumentException>(() => Keys.Load());
 	}
 
 	[Fact]

@@ -94,9 +94,12 @@ namespace Settings
 
 					// key name and value
 					string keyName = line.Substring(0, split);
-					// An unknown KeyCode name throws here, inside the static constructor, which
-					// leaves Keys unusable.
-					KeyCode keyValue = (KeyCode)Enum.Parse(typeof(KeyCode), line.Substring(split + 1));
+					// A value that names no KeyCode is skipped, so the default stays.
+					KeyCode keyValue;
+					if(!Enum.TryParse(line.Substring(split + 1), out keyValue))
+					{
+						continue;
+					}
 
 					// add or overwrite the key
 					if(keys.ContainsKey(keyName))
