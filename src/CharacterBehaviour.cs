@@ -127,8 +127,12 @@ public class CharacterBehaviour : MonoBehaviour {
 		//check who loses
 		else if(MemoryScripts.totalMiss)
 		{
-			AudioSource.PlayClipAtPoint(Resources.Load("Sounds/MissSound") as AudioClip, Camera.main.transform.position);
-			keyMarkerImage.texture = Resources.Load("miss") as Texture;
+			// The sound and picture come once a miss, not every frame of it.
+			if(!miss)
+			{
+				AudioSource.PlayClipAtPoint(Resources.Load("Sounds/MissSound") as AudioClip, Camera.main.transform.position);
+				keyMarkerImage.texture = Resources.Load("miss") as Texture;
+			}
 			miss = true;
 		}
 
@@ -145,7 +149,8 @@ public class CharacterBehaviour : MonoBehaviour {
 			count = 0;
 			KeyRandomiser();
 		}
-		else if(count >= 15)
+		// Update has just reset count at the end of a 15 frame interval.
+		else if(count == 0)
 		{
 			count = 0;
 			bang.gameObject.SetActive(false);

@@ -120,6 +120,9 @@ public class DuelTests {
 		Assert.True(MemoryScripts.totalMiss);
 		Assert.Equal("miss", Find<RawImage>("Player1Key").texture.name);
 		Assert.Equal("miss", Find<RawImage>("Player2Key").texture.name);
+		// The miss sound comes once a player, not every frame of the miss.
+		Frames(5);
+		Assert.Equal(2, output.ToString().Split("sound: MissSound").Length - 1);
 	}
 
 	[Fact]
