@@ -113,8 +113,10 @@ public static class Levels {
 		player.transform.rotation = facing;
 		player.AddComponent<Rigidbody2D>();
 		GameObject bang = Child(player, "Bang");
-		bang.AddComponent<ParticleSystem>();
+		// In the order of RenderLayerSettings' RequireComponent.
 		bang.AddComponent<SpriteRenderer>();
+		bang.AddComponent<ParticleSystem>();
+		bang.AddComponent<ParticleSystemRenderer>();
 		bang.AddComponent<RenderLayerSettings>();
 		GameObject gun = Child(player, "Gun");
 		gun.transform.position = new Vector3(x * 0.8f, 1f, 0f);

@@ -245,15 +245,15 @@ public class DuelTests {
 	}
 
 	[Fact]
-	public void RenderLayerSettingsCopiesTheSpriteSortingToTheFirstRenderer() {
+	public void RenderLayerSettingsCopiesTheSpriteSortingToTheParticles() {
 		Application.LoadLevel("Town");
 		GameObject bang = GameObject.Find("Player_1_Red").transform.FindChild("Bang").gameObject;
 		bang.GetComponent<SpriteRenderer>().sortingLayerID = 3;
 		bang.GetComponent<SpriteRenderer>().sortingOrder = 7;
 		bang.SetActive(true);
 		Frames(1);
-		Assert.Equal(3, bang.GetComponent<ParticleSystem>().sortingLayerID);
-		Assert.Equal(7, bang.GetComponent<ParticleSystem>().sortingOrder);
+		Assert.Equal(3, bang.GetComponent<ParticleSystemRenderer>().sortingLayerID);
+		Assert.Equal(7, bang.GetComponent<ParticleSystemRenderer>().sortingOrder);
 	}
 
 	[Fact]

@@ -53,8 +53,9 @@ namespace UnityEngine
 
 	public class SpriteRenderer : Renderer { }
 
-	// Stands for the particle system and its renderer.
-	public class ParticleSystem : Renderer { }
+	public class ParticleSystem : Component { }
+
+	public class ParticleSystemRenderer : Renderer { }
 
 	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)]
 	public class RequireComponent : Attribute
