@@ -240,7 +240,7 @@ public class CharacterBehaviour : MonoBehaviour {
 	{
 		GameObject bull;
 
-		bull = (GameObject)Instantiate(bullet, new Vector3(gun.position.x, gun.position.y, gun.position.z), gun.rotation);
+		bull = (GameObject)Instantiate(bullet, gun.position, gun.rotation);
 		// Adds 1 to 2 to the speed, so the two players' bullets rarely arrive at the same time.
 		float newSpeed = bulletSpeed + Random.Range(1f, 2f);
 		bull.GetComponent<Rigidbody2D>().velocity = gun.right * newSpeed;
@@ -254,11 +254,11 @@ public class CharacterBehaviour : MonoBehaviour {
 
 		// Integer Random.Range leaves out the upper bound, so this gives 1 to 37, and 37 lands on
 		// the default "return" case.
-		int score = Random.Range(1, 38);
+		int keyNumber = Random.Range(1, 38);
 		// Once enough cocks are reached, the shown key becomes the fire key.
 		if(currentSuccesses < goalSuccesses)
 		{
-			switch(score)
+			switch(keyNumber)
 			{
 			case 1:
 					goalKey = "x";
