@@ -10,14 +10,14 @@ public class RandomBlueWinBackground : MonoBehaviour {
 		// At 4 or more wins the final win screen is shown instead of a random taunt.
 		if(MemoryScripts.player2Wins < 4)
 		{
-			Texture[] array = {Resources.Load("Wintext/BLUE/BLUE") as Texture, Resources.Load("Wintext/BLUE/GOSHDARNBLUE") as Texture,
+			Texture[] taunts = {Resources.Load("Wintext/BLUE/BLUE") as Texture, Resources.Load("Wintext/BLUE/GOSHDARNBLUE") as Texture,
 								Resources.Load("Wintext/BLUE/HOWRUDEBLUE") as Texture, Resources.Load("Wintext/BLUE/REKTBLUE") as Texture,
 								Resources.Load("Wintext/BLUE/CALLTHEDOCTORBLUE") as Texture};
 
-			// The upper bound is left out, so every index of the array can be picked.
-			int randMod = Random.Range(0, array.Length);
+			// The upper bound is left out, so every taunt can be picked.
+			int randMod = Random.Range(0, taunts.Length);
 
-			backGround.texture = array[randMod];
+			backGround.texture = taunts[randMod];
 		}
 		else
 		{

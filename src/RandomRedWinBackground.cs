@@ -10,13 +10,13 @@ public class RandomRedWinBackground : MonoBehaviour {
 		// At 4 or more wins the final red win screen is shown instead of a random taunt.
 		if(MemoryScripts.player1Wins < 4)
 		{
-			Texture[] array = {Resources.Load("Wintext/RED/CALLTHEDOCTOR") as Texture, Resources.Load("Wintext/RED/GOSHDARN") as Texture,
+			Texture[] taunts = {Resources.Load("Wintext/RED/CALLTHEDOCTOR") as Texture, Resources.Load("Wintext/RED/GOSHDARN") as Texture,
 								Resources.Load("Wintext/RED/HOWRUDE") as Texture, Resources.Load("Wintext/RED/REKT") as Texture,
 								Resources.Load("Wintext/RED/SMASH") as Texture};
 
-			int randMod = Random.Range(0, array.Length);
+			int randMod = Random.Range(0, taunts.Length);
 
-			backGround.texture = array[randMod];
+			backGround.texture = taunts[randMod];
 		}
 		else
 		{
