@@ -10,8 +10,8 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job, through the levels of the start. Collisions, which the stand-in's missing physics
-/// never raises, are sent as the engine would.
+/// One test for each part of the game, through the levels of the start. Collisions, which the
+/// stand-in's missing physics never raises, are sent as the engine would.
 /// </summary>
 public class DuelTests {
 	readonly StringWriter output = new StringWriter(), log = new StringWriter();
